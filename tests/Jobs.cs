@@ -123,10 +123,10 @@ public class Jobs : Play
         Assert.Equal(0.8, bullet.transform.position.x, 0.05);
         Assert.Equal(0.75, bullet.transform.position.y, 0.05);
         Assert.Equal(new[] { "shootSound" }, AudioSource.played);
-        game.Wait(0.5f);
-        Assert.Equal(5.8, bullet.transform.position.x, 0.05);
+        game.Wait(0.8f);
+        Assert.Equal(8.8, bullet.transform.position.x, 0.05);
         Assert.NotNull(Find("Coin"));
-        game.Wait(0.6f);
+        game.Wait(0.3f);
         Assert.False(bullet);
         Place(19);
         game.Do("fire");
@@ -238,6 +238,10 @@ public class Jobs : Play
     {
         Begin();
         var monster = Find("Moving monster").transform;
+        Place(monster.position.x + 0.8f);
+        game.Wait(0.1f);
+        Assert.Equal(4, Player.Lives);
+        Place(19);
         var xs = Track(() => monster.position.x, 5);
         Assert.InRange(xs.Min(), 22.5, 24);
         Assert.InRange(xs.Max(), 32, 33.5);
@@ -258,6 +262,11 @@ public class Jobs : Play
         game.Wait(1.7f);
         var bullet = Assert.Single(Bullets("Shooting monster"));
         Assert.InRange(bullet.transform.position.x, 37, 39);
+        game.Wait(0.6f);
+        game.Do("fire");
+        game.Wait(0.5f);
+        Assert.Null(Find("Shooting monster"));
+        Assert.Equal(5, Score);
     }
 
     [Fact]
@@ -350,6 +359,7 @@ public class Jobs : Play
         Assert.False(board.gameObject.activeSelf);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(200, Score);
+        Assert.Contains("rightAnswerSound", AudioSource.played);
         Quest(200);
         Assert.DoesNotContain(board.qText.text, asked);
         AudioSource.played.Clear();

@@ -47,11 +47,11 @@ public class Rules : Play
     public void ImmuneForTwoSecondsAfterAHit()
     {
         Begin();
-        Place(9.5f);
-        game.Do("right 0.2");
+        Player.ReceiveDamage();
+        game.Wait(1.9f);
         Player.ReceiveDamage();
         Assert.Equal(4, Player.Lives);
-        game.Wait(2.1f);
+        game.Wait(0.2f);
         Player.ReceiveDamage();
         Assert.Equal(3, Player.Lives);
     }
