@@ -313,8 +313,9 @@ public class Character : Unit
         if (Lives < 1)
         {
         
-            PlaySound("deathSound");
             deathScreen.gameObject.SetActive(true);
+            // Played on the death screen's source, as the character's own goes inactive below.
+            deathScreen.GetComponent<AudioSource>().PlayOneShot(deathSound);
             gameObject.GetComponent<Character>().gameObject.SetActive(false);
         }
     }

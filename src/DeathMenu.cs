@@ -14,6 +14,11 @@ public class DeathMenu : MonoBehaviour
 
     public AudioClip click;
 
+    /// <summary>
+    /// Set by RestartGame; the reloaded scene's main menu then hides itself and leaves time running.
+    /// </summary>
+    public static bool restarting;
+
     void Start()
     {
         audio = GetComponent<AudioSource>();
@@ -27,7 +32,9 @@ public class DeathMenu : MonoBehaviour
     {
         audio.PlayOneShot(click);
         SceneManager.LoadScene("SampleScene");
-        // Runs after LoadScene is requested; the reload itself happens later in the frame.
+        // Runs after LoadScene is requested; the reload itself happens later in the frame, so the
+        // menus here are the old scene's and the new main menu reads the flag.
+        restarting = true;
         mainMenu.gameObject.SetActive(false);
         instructionMenu.gameObject.SetActive(false);
         Time.timeScale = 1;

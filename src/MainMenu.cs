@@ -11,7 +11,13 @@ public class MainMenu : MonoBehaviour
     void Start()
     {
         // Freezes the game while the main menu is shown; InstructionMenu.NextScreen starts it
-        // again.
+        // again. After DeathMenu.RestartGame the menu steps aside and play goes on.
+        if (DeathMenu.restarting)
+        {
+            DeathMenu.restarting = false;
+            mainMenu.gameObject.SetActive(false);
+            return;
+        }
         Time.timeScale = 0;
     }
 

@@ -61,20 +61,23 @@ public class QuestMenu : MonoBehaviour {
         }
 
         if (character.Lives < 1) {
-            Character.PlaySound("deathSound");
             questBoard.gameObject.SetActive(false);
             FindObjectOfType<Character>().gameObject.SetActive(false);
             deathScreen.gameObject.SetActive(true);
+            deathScreen.GetComponent<AudioSource>().PlayOneShot(Character.deathSound);
         }
 
-        // The asked question is removed so it cannot repeat, and the pool is never refilled, so
-        // each round uses up four.
+        // The asked question is removed so it cannot repeat until the pool runs out and is filled
+        // again; each round uses up four.
         qList.RemoveAt(randQ);
         QuestionGenerate();
     }
 
     private void QuestionGenerate() {
         if (questCount > 0) {
+            if (qList.Count == 0) {
+                qList = new List<System.Object>(questions);
+            }
             // Range with int bounds excludes the upper value, giving a valid index from 0 to Count
             // minus 1.
             randQ = UnityEngine.Random.Range(0, qList.Count);

@@ -189,7 +189,8 @@ public class Jobs : Play
         game.Click("RestartGame");
         Assert.Contains("click", AudioSource.played);
         Assert.NotNull(Player);
-        Begin();
+        Assert.False(Find("Main menu").activeSelf);
+        Assert.Equal(1, Time.timeScale);
         Player.Lives = 0;
         game.Wait(0.1f);
         AudioSource.played.Clear();
@@ -336,18 +337,25 @@ public class Jobs : Play
         Assert.Equal(3, Player.Lives);
         Assert.InRange(At.x, 64, 66.5);
         Assert.InRange(At.y, -0.1, 0.1);
+        game.Wait(2.1f);
+        var monster = Find("Moving monster");
+        monster.AddComponent<Rigidbody2D>();
+        monster.transform.position = new Vector3(69.5f, -5);
+        game.Wait(1);
+        Assert.Equal(3, Player.Lives);
     }
 
     [Fact]
     public void J18_Quiz()
     {
         Begin();
+        var board = Find("Quest board").GetComponent<QuestMenu>();
+        board.questions = board.questions[..5];
         Quest(90);
         Assert.True(Find("Quest board").activeSelf);
         Assert.False(Find("Quest").activeSelf);
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("questSound", AudioSource.played);
-        var board = Object.FindObjectOfType<QuestMenu>();
         var asked = new List<string>();
         for (int i = 0; i < 4; i++)
         {
@@ -366,6 +374,9 @@ public class Jobs : Play
         Answer(false);
         Assert.Equal("Неверно!", board.result.text);
         Assert.Equal(new[] { "wrongAnswerSound" }, AudioSource.played);
+        for (int i = 0; i < 3; i++) Answer(true);
+        Assert.False(board.gameObject.activeSelf);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Theory]
@@ -420,6 +431,7 @@ public class Jobs : Play
             "playerHitSound", "deathSound", "winSound", "wrongAnswerSound", "rightAnswerSound" };
         foreach (var name in names) Character.PlaySound(name);
         SoundManager.PlaySound("Pickup_Coin3");
+        game.Wait(Game.Step);
         Assert.Equal(names.Append("Pickup_Coin3"), AudioSource.played);
     }
 }
