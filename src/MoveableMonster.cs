@@ -26,12 +26,12 @@ public class MoveableMonster : Monster {
     protected override void OnTriggerEnter2D(Collider2D collision) {
         var bullet = collision.GetComponent<Bullet>();
         var unit = collision.GetComponent<Unit>();
-        if (!!bullet) {
+        if (bullet) {
             Character.PlaySound("hitSound");
             ReceiveDamage();
             FindObjectOfType<ScoreBar>().Score += 5;
         }
-        if (!!unit && unit is Character) {
+        if (unit && unit is Character) {
             // A player within 0.7 units horizontally counts as a stomp from above and kills the
             // monster for 15 points; a wider offset is a side hit that damages the player.
             if (Mathf.Abs(unit.transform.position.x - transform.position.x) < 0.7f) {

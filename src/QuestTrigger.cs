@@ -6,7 +6,7 @@ public class QuestTrigger : MonoBehaviour {
 
     private void OnTriggerEnter2D(Collider2D collision) {
         var unit = collision.GetComponent<Unit>();
-        if (!!unit && unit is Character) {
+        if (unit && unit is Character) {
             questBoard.gameObject.SetActive(true);
             qTrigger = gameObject.GetComponent<QuestTrigger>();
             // Disables itself so the quiz fires only once per trigger.

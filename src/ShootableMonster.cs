@@ -29,12 +29,12 @@ public class ShootableMonster : Monster {
     protected override void OnTriggerEnter2D(Collider2D collision) {
         var bullet = collision.GetComponent<Bullet>();
         var unit = collision.GetComponent<Unit>();
-        if (!!bullet) {
+        if (bullet) {
             Character.PlaySound("hitSound");
             ReceiveDamage();
             FindObjectOfType<ScoreBar>().Score += 5;
         }
-        if (!!unit && unit is Character) {
+        if (unit && unit is Character) {
             // A stomp needs the player within 0.65 units horizontally and is worth 20 points.
             if (Mathf.Abs(unit.transform.position.x - transform.position.x) < 0.65f) {
                 Character.PlaySound("hitSound");

@@ -28,7 +28,7 @@ public class VerticalMovingMonster : Monster {
     /// </summary>
     protected override void OnTriggerEnter2D(Collider2D collision) {
         var unit = collision.GetComponent<Unit>();
-        if (!!unit && unit is Character) {
+        if (unit && unit is Character) {
             unit.ReceiveDamage();
         }
     }

@@ -10,7 +10,7 @@ public class WinMenu : MonoBehaviour {
 
     private void OnTriggerEnter2D(Collider2D collision) {
         var unit = collision.GetComponent<Unit>();
-        if (!!unit && unit is Character) {
+        if (unit && unit is Character) {
 
             localResult = FindObjectOfType<ScoreBar>().Score;
             comment.text = $"Ваш счет: {localResult}\n";
