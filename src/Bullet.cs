@@ -42,7 +42,6 @@ public class Bullet : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        var unit = collision.GetComponent<Unit>();
         var col = Physics2D.OverlapCircleAll(transform.position, 0.5f);
         if (col.Length != 0)
         {

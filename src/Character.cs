@@ -178,7 +178,7 @@ public class Character : Unit
         // direction.
         position.x += 0.8f * Mathf.Sign(direction.x);
 
-        Bullet newBullet = Instantiate(bullet, position, bullet.transform.rotation) as Bullet;
+        Bullet newBullet = Instantiate(bullet, position, bullet.transform.rotation);
         newBullet.Parent = gameObject;
         // Flight direction follows the sprite flip, not direction.
         newBullet.Direction = newBullet.transform.right * (sprite.flipX ? -1.0f : 1.0f);
@@ -280,10 +280,9 @@ public class Character : Unit
         
         rigidbody.AddForce(transform.up * 5, ForceMode2D.Impulse);
         
-        Vector3 RevDrc = -direction;
         // Pushes opposite to the last move direction; with direction zero there is only the upward
         // impulse of 5.
-        rigidbody.AddForce(RevDrc * 3.5f, ForceMode2D.Impulse);
+        rigidbody.AddForce(-direction * 3.5f, ForceMode2D.Impulse);
         
     }
 
@@ -291,7 +290,6 @@ public class Character : Unit
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        var col = Physics2D.OverlapCircleAll(transform.position, 0.3f);
             var bullet = collision.gameObject.GetComponent<Bullet>();
             // Own bullets pass through; any other bullet costs a life.
             if (bullet && bullet.Parent != gameObject)
@@ -316,7 +314,7 @@ public class Character : Unit
             deathScreen.gameObject.SetActive(true);
             // Played on the death screen's source, as the character's own goes inactive below.
             deathScreen.GetComponent<AudioSource>().PlayOneShot(deathSound);
-            gameObject.GetComponent<Character>().gameObject.SetActive(false);
+            gameObject.SetActive(false);
         }
     }
 

@@ -37,7 +37,7 @@ public class QuestMenu : MonoBehaviour {
 
     public void AnswerButton(int index) {
         // The first stored answer is always the correct one; answers are shuffled only on screen.
-        if (answerText[index].text.ToString() == currentQ.answers[0]) {
+        if (answerText[index].text == currentQ.answers[0]) {
             result.text = "Верно!";
             rightCount++;
             FindObjectOfType<ScoreBar>().Score += 50;
