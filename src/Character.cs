@@ -78,7 +78,7 @@ public class Character : Unit
 
     private SpriteRenderer sprite;
 
-    private float firerate;
+    private float timeSinceShot;
 
     private bool isInvincible = false;
 
@@ -126,13 +126,13 @@ public class Character : Unit
 
         // Accumulates time since the last shot; firing needs at least one second, so a shot resets
         // it to zero.
-        firerate += Time.deltaTime;
+        timeSinceShot += Time.deltaTime;
         // A time scale of zero means a menu is open, so input is ignored while paused.
-        if (Input.GetButtonDown("Fire1") && Time.timeScale != 0 && firerate >= 1)
+        if (Input.GetButtonDown("Fire1") && Time.timeScale != 0 && timeSinceShot >= 1)
         {
             Shoot();
             PlaySound("shootSound");
-            firerate = 0;
+            timeSinceShot = 0;
         }
         if (Input.GetButton("Horizontal")) Run();
         if (isGrounded && Input.GetButtonDown("Jump") && Time.timeScale != 0)
