@@ -65,7 +65,7 @@ public abstract class Play
 public class Jobs : Play
 {
     [Fact]
-    public void J01_MainMenu()
+    public void MainMenu()
     {
         Assert.True(Find("Main menu").activeSelf);
         Assert.Equal(0, Time.timeScale);
@@ -82,7 +82,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J02_InstructionScreen()
+    public void InstructionScreen()
     {
         game.Click("Play");
         game.Click("NextScreen");
@@ -91,7 +91,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J03_Run()
+    public void Run()
     {
         Begin();
         game.Do("right 0.5");
@@ -103,7 +103,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J04_Jump()
+    public void Jump()
     {
         Begin();
         game.Do("jump");
@@ -114,7 +114,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J05_Shoot()
+    public void Shoot()
     {
         Begin();
         game.Wait(1);
@@ -135,7 +135,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J06_Pause()
+    public void Pause()
     {
         Begin();
         game.Do("esc");
@@ -161,7 +161,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J07_Lives()
+    public void Lives()
     {
         Begin();
         Place(14.9f);
@@ -177,7 +177,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J08_Death()
+    public void Death()
     {
         Begin();
         Player.Lives = 1;
@@ -201,7 +201,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J09_Score()
+    public void ScoreBar()
     {
         Begin();
         game.Do("right 1");
@@ -209,7 +209,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J10_CoinAndHeart()
+    public void CoinAndHeart()
     {
         Begin();
         Player.Lives = 4;
@@ -222,7 +222,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J11_MonsterShot()
+    public void MonsterShot()
     {
         Begin();
         game.Wait(1);
@@ -235,7 +235,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J12_MovingMonster()
+    public void MovingMonster()
     {
         Begin();
         var monster = Find("Moving monster").transform;
@@ -253,7 +253,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J13_ShootingMonster()
+    public void ShootingMonster()
     {
         Begin();
         Place(36);
@@ -271,7 +271,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J14_VerticalMonster()
+    public void VerticalMonster()
     {
         Begin();
         var monster = Find("Vertical monster").transform;
@@ -284,7 +284,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J15_Platforms()
+    public void Platforms()
     {
         Begin();
         var platform = Find("Platform").transform;
@@ -310,7 +310,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J16_FallingAndDisappearingBlocks()
+    public void FallingAndDisappearingBlocks()
     {
         Begin();
         Place(80, 3.1f);
@@ -324,7 +324,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J17_SpikeAndPit()
+    public void SpikeAndPit()
     {
         Begin();
         Place(9.5f);
@@ -346,7 +346,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J18_Quiz()
+    public void Quiz()
     {
         Begin();
         var board = Find("Quest board").GetComponent<QuestMenu>();
@@ -386,7 +386,7 @@ public class Jobs : Play
     [InlineData(1600, "Хорошо!")]
     [InlineData(2000, "Отлично! Вы - молодец.")]
     [InlineData(2500, "Легендарно! Мое почтение!")]
-    public void J19_Win(int score, string rating)
+    public void Win(int score, string rating)
     {
         Begin();
         Object.FindObjectOfType<ScoreBar>().Score = score;
@@ -398,7 +398,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J20_Camera()
+    public void Camera()
     {
         Begin();
         game.Do("right 1.5");
@@ -412,7 +412,7 @@ public class Jobs : Play
     [InlineData(250, 179, "Grass")]
     [InlineData(179, 181, "Cave")]
     [InlineData(250, 353, "Sand")]
-    public void J21_Backgrounds(float from, float x, string shown)
+    public void Backgrounds(float from, float x, string shown)
     {
         Begin();
         foreach (var at in new[] { from, x })
@@ -425,7 +425,7 @@ public class Jobs : Play
     }
 
     [Fact]
-    public void J22_Sounds()
+    public void Sounds()
     {
         var names = new[] { "coinSound", "shootSound", "hitSound", "selectSound", "jumpSound", "heartSound", "questSound",
             "playerHitSound", "deathSound", "winSound", "wrongAnswerSound", "rightAnswerSound" };
